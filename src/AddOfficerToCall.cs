@@ -50,9 +50,9 @@ namespace DAT_Control_System
             string officersDb = db.DbSearch("police_calls", "ID", callID, "officers");
             string currentOfficers = officersDb + officer;
             
-            // The duplicate check looks for the same comma-prefixed form that gets appended, so an
-            // officer already on the call is not written twice.
-            if(officersDb.Contains(officer) == true)
+            // The duplicate check compares whole names, so an officer already on the call is not
+            // written twice, and A1 is not taken for A12.
+            if(officersDb.Split(',').Contains(officerCombo.Text) == true)
             {
                 MessageBox.Show("Denne betjent er allerede på kaldet");
                     }
