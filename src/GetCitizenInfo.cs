@@ -32,13 +32,20 @@ namespace SCAD
         {
             string cpr = cprCombo.Text;
             List<string> info = new List<string>();
-            info.Add("Navn:  " + db.DbSearch("personReg", "CPR", cpr, "firstname") + " " + db.DbSearch("personReg", "CPR", cpr, "lastname"));
-            info.Add("Fødselsdato:  " + db.DbSearch("personReg", "CPR", cpr, "DOB"));
-            info.Add("Biler:");
-            MySqlCommand cmd = new MySqlCommand("SELECT * FROM carReg WHERE ownerCPR = @cpr", db.connectDb);
-            cmd.Parameters.AddWithValue("@cpr", cpr);
+            MySqlCommand person = new MySqlCommand("SELECT * FROM personReg WHERE CPR = @cpr", db.connectDb);
+            person.Parameters.AddWithValue("@cpr", cpr);
+            MySqlCommand cars = new MySqlCommand("SELECT * FROM carReg WHERE ownerCPR = @cpr", db.connectDb);
+            cars.Parameters.AddWithValue("@cpr", cpr);
             db.DbOpen();
-            MySqlDataReader reader = cmd.ExecuteReader();
+            MySqlDataReader reader = person.ExecuteReader();
+            while (reader.Read())
+            {
+                info.Add("Navn:  " + reader["firstname"] + " " + reader["lastname"]);
+                info.Add("Fødselsdato:  " + reader["DOB"]);
+            }
+            reader.Close();
+            info.Add("Biler:");
+            reader = cars.ExecuteReader();
             while (reader.Read())
             {
                 info.Add("  " + reader["plate"] + "  " + reader["brand"] + " " + reader["model"]);

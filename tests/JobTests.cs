@@ -75,7 +75,7 @@ public class JobTests
     {
         Exec("DELETE FROM personReg WHERE CPR = @v", "2002021111");
         CivPage civ = Open((CivPage)Program.StartForm(new[] { "civ", "borger" }));
-        for (int i = 0; i < 2; i++)
+        CreateCitizen Fill()
         {
             Click(civ, "button2");
             CreateCitizen create = Application.OpenForms.OfType<CreateCitizen>().Single();
@@ -83,22 +83,18 @@ public class JobTests
             Type(create, "firstnameTxt", "Ole");
             Type(create, "lastnameTxt", "Olsen");
             Type(create, "dobTxt", "02-02-2002");
-            string shown = Click(create, "button1");
-            if (i == 0)
-            {
-                Assert.Equal("Borgeren blev oprettet!", shown);
-                Assert.False(create.Visible);
-                Click(civ, "button1");
-                Assert.Contains("CPR:  2002021111" + System.Environment.NewLine + "Navn:  Ole Olsen", civ.Controls["citizenListTxt"].Text);
-            }
-            else
-            {
-                Assert.StartsWith("ERROR\n", shown);
-                Assert.True(create.Visible);
-                Assert.Equal("1", db.DbSearch("personReg", "CPR", "2002021111", "COUNT(*)"));
-                create.Close();
-            }
+            return create;
         }
+        CreateCitizen first = Fill();
+        Assert.Equal("Borgeren blev oprettet!", Click(first, "button1"));
+        Assert.False(first.Visible);
+        Click(civ, "button1");
+        Assert.Contains("CPR:  2002021111" + System.Environment.NewLine + "Navn:  Ole Olsen", civ.Controls["citizenListTxt"].Text);
+        CreateCitizen again = Fill();
+        Assert.StartsWith("ERROR\n", Click(again, "button1"));
+        Assert.True(again.Visible);
+        Assert.Equal("1", db.DbSearch("personReg", "CPR", "2002021111", "COUNT(*)"));
+        again.Close();
         civ.Close();
     }
 
