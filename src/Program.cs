@@ -7,6 +7,8 @@ namespace DAT_Control_System
 {
     static class Program
     {
+        const string ActiveCalls = "SELECT ID FROM police_calls WHERE active = 1";
+
         [STAThread]
         static int Main(string[] args)
         {
@@ -27,9 +29,9 @@ namespace DAT_Control_System
             if (args.Length == 2 && args[0] == "civ")
                 return new CivPage(args[1]);
             if (args.Length == 1 && args[0] == "addofficer")
-                return new AddOfficerToCall(ReadColumn("SELECT ID FROM police_calls WHERE active = 1"), ReadColumn("SELECT username FROM policeUsers"));
+                return new AddOfficerToCall(ReadColumn(ActiveCalls), ReadColumn("SELECT username FROM policeUsers"));
             if (args.Length == 1 && args[0] == "closecall")
-                return new CloseCall(ReadColumn("SELECT ID FROM police_calls WHERE active = 1"));
+                return new CloseCall(ReadColumn(ActiveCalls));
             return null;
         }
 

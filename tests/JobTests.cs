@@ -148,8 +148,7 @@ public class JobTests
         Assert.Equal("Sagen er lukket!", Click(close, "button1"));
         Assert.Equal("False", db.DbSearch("police_calls", "ID", call, "active"));
         Assert.Equal("", db.DbSearch("police_calls", "ID", call, "officers"));
-        Form again = Program.StartForm(new[] { "closecall" });
-        Open(again);
+        Form again = Open(Program.StartForm(new[] { "closecall" }));
         Assert.DoesNotContain(call, ((ComboBox)again.Controls["callListBox"]).Items.Cast<string>());
         again.Close();
     }
