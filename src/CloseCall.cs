@@ -36,9 +36,23 @@ namespace DAT_Control_System
             string SqlQuery = "UPDATE police_calls SET active = 0, officers = '' WHERE ID = @callId";
             MySqlCommand cmd = new MySqlCommand(SqlQuery, db.connectDb);
             cmd.Parameters.AddWithValue("@callId", _callId);
-            db.DbOpen();
-            cmd.ExecuteNonQuery();
-            db.DbClose();
+            int closed;
+            try
+            {
+                db.DbOpen();
+                closed = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                db.DbClose();
+                cmd.Dispose();
+            }
+            // With no call picked the update matches no row, and nothing was closed.
+            if (closed == 0)
+            {
+                MessageBox.Show("Der er ingen sag at lukke");
+                return;
+            }
             MessageBox.Show("Sagen er lukket!");
             this.Close();
         }
