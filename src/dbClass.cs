@@ -24,9 +24,16 @@ namespace DAT_Control_System
         {
             MySqlCommand cmd = new MySqlCommand("SELECT " + resultColumn + " FROM " + table + " WHERE " + column + " = @value LIMIT 1", connectDb);
             cmd.Parameters.AddWithValue("@value", value);
-            DbOpen();
-            object result = cmd.ExecuteScalar();
-            DbClose();
+            object result;
+            try
+            {
+                DbOpen();
+                result = cmd.ExecuteScalar();
+            }
+            finally
+            {
+                DbClose();
+            }
             return result == null ? "" : result.ToString();
         }
     }
